@@ -41,7 +41,8 @@ namespace FaceInView
         {
             // ToBitmap creates a GDI+ bitmap and GetHbitmap copies it into a separate GDI handle
             // that the garbage collector does not track.
-            var memoryHandle = _mat.ToBitmap().GetHbitmap();
+            using var bitmap = _mat.ToBitmap();
+            var memoryHandle = bitmap.GetHbitmap();
 
             try
             {
